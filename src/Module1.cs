@@ -9,22 +9,22 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int StringFind(af* self, [@MarshalAs(UnmanagedType.U2)] char ch, int start);
+    internal static extern int StringFind(af* self, [MarshalAs(UnmanagedType.U2)] char ch, int start);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int DialogCreate(CDialog* self, char* lpszTemplateName, CWnd* pParentWnd);
+    internal static partial int DialogCreate(CDialog* self, char* lpszTemplateName, CWnd* pParentWnd);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int DialogOnInitDialog(CDialog* self);
+    internal static partial int DialogOnInitDialog(CDialog* self);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void DialogOnOK(CDialog* self);
+    internal static partial void DialogOnOK(CDialog* self);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -34,7 +34,7 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern CWnd* WndSetFocus(CWnd* self);
+    internal static partial CWnd* WndSetFocus(CWnd* self);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -44,37 +44,37 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int WndShowWindow(CWnd* self, int nCmdShow);
+    internal static partial int WndShowWindow(CWnd* self, int nCmdShow);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void DDX_Text(CDataExchange* pDX, int nIDC, af* value);
+    internal static partial void DDX_Text(CDataExchange* pDX, int nIDC, af* value);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void DDX_Control(CDataExchange* pDX, int nIDC, CWnd* Control);
+    internal static partial void DDX_Control(CDataExchange* pDX, int nIDC, CWnd* Control);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern af* StringAssign(af* self, char* text);
+    internal static partial af* StringAssign(af* self, char* text);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void StringDestruct(af* self);
+    internal static partial void StringDestruct(af* self);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern af* StringConstruct(af* self);
+    internal static partial af* StringConstruct(af* self);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern CWnd* WndConstruct(CWnd* self);
+    internal static partial CWnd* WndConstruct(CWnd* self);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -88,11 +88,11 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void EditDestruct(CEdit* self);
+    internal static partial void EditDestruct(CEdit* self);
 
     [@MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void delete(void* memory);
+    internal static partial void delete(void* memory);
 
     [@MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [@SuppressUnmanagedCodeSecurity]
@@ -106,32 +106,32 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void DialogDestruct(CDialog* self);
+    internal static partial void DialogDestruct(CDialog* self);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern CDialog* DialogConstruct(CDialog* self, uint nIDTemplate, CWnd* pParentWnd);
+    internal static partial CDialog* DialogConstruct(CDialog* self, uint nIDTemplate, CWnd* pParentWnd);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern uint WndIsDlgButtonChecked(CWnd* self, int nIDButton);
+    internal static partial uint WndIsDlgButtonChecked(CWnd* self, int nIDButton);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern CWnd* WndGetDlgItem(CWnd* self, int nID);
+    internal static partial CWnd* WndGetDlgItem(CWnd* self, int nID);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int WndEnableWindow(CWnd* self, int bEnable);
+    internal static partial int WndEnableWindow(CWnd* self, int bEnable);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void WndCheckDlgButton(CWnd* self, int nIDButton, uint nCheck);
+    internal static partial void WndCheckDlgButton(CWnd* self, int nIDButton, uint nCheck);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -146,12 +146,12 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int _wtoi(char* _Str);
+    internal static partial int _wtoi(char* _Str);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern uint GetPrivateProfileStringW(char* lpAppName, char* lpKeyName, char* lpDefault, char* lpReturnedString, uint nSize, char* lpFileName);
+    internal static partial uint GetPrivateProfileStringW(char* lpAppName, char* lpKeyName, char* lpDefault, char* lpReturnedString, uint nSize, char* lpFileName);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -161,22 +161,22 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int WritePrivateProfileStringW(char* lpAppName, char* lpKeyName, char* lpString, char* lpFileName);
+    internal static partial int WritePrivateProfileStringW(char* lpAppName, char* lpKeyName, char* lpString, char* lpFileName);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern char* _wgetcwd(char* _DstBuf, int _SizeInWords);
+    internal static partial char* _wgetcwd(char* _DstBuf, int _SizeInWords);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern char* PathCombineW(char* pszDest, char* pszDir, char* pszFile);
+    internal static partial char* PathCombineW(char* pszDest, char* pszDir, char* pszFile);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void WndSetDlgItemText(CWnd* self, int nID, char* lpszString);
+    internal static partial void WndSetDlgItemText(CWnd* self, int nID, char* lpszString);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -211,7 +211,7 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void FrameOnClose(CFrameWnd* self);
+    internal static partial void FrameOnClose(CFrameWnd* self);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -231,7 +231,7 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void FrameOnSetFocus(CFrameWnd* self, CWnd* pOldWnd);
+    internal static partial void FrameOnSetFocus(CFrameWnd* self, CWnd* pOldWnd);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -246,7 +246,7 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern CFrameWnd* WndGetParentFrame(CWnd* self);
+    internal static partial CFrameWnd* WndGetParentFrame(CWnd* self);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -301,22 +301,22 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void SetExOptionIni(int index, int value);
+    internal static partial void SetExOptionIni(int index, int value);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int DialogDoModal(CDialog* self);
+    internal static partial int DialogDoModal(CDialog* self);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int GetExOptionIni(int index);
+    internal static partial int GetExOptionIni(int index);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int FramePreCreateWindow(CFrameWnd* self, tagCREATESTRUCTW* cs);
+    internal static partial int FramePreCreateWindow(CFrameWnd* self, tagCREATESTRUCTW* cs);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -331,7 +331,7 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int GetSysmenuIni();
+    internal static partial int GetSysmenuIni();
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -381,7 +381,7 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern af* GetBmpDrv(af* result);
+    internal static partial af* GetBmpDrv(af* result);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -501,7 +501,7 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int WndDefault(CWnd* self);
+    internal static partial int WndDefault(CWnd* self);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -551,12 +551,12 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern CFrameWnd* FrameConstruct(CFrameWnd* self);
+    internal static partial CFrameWnd* FrameConstruct(CFrameWnd* self);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern CRuntimeClass* FrameGetThisClass();
+    internal static partial CRuntimeClass* FrameGetThisClass();
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -591,17 +591,17 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void* @new(uint _Size);
+    internal static partial void* @new(uint _Size);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int StringCompare(af* self, char* pszSource);
+    internal static partial int StringCompare(af* self, char* pszSource);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void SetPaswordIni(int index, af* password);
+    internal static partial void SetPaswordIni(int index, af* password);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -626,17 +626,17 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int WndUpdateData(CWnd* self, int bSaveAndValidate);
+    internal static partial int WndUpdateData(CWnd* self, int bSaveAndValidate);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int AppProcessShellCommand(CWinApp* self, CCommandLineInfo* pCmdInfo);
+    internal static partial int AppProcessShellCommand(CWinApp* self, CCommandLineInfo* pCmdInfo);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void AppParseCommandLine(CWinApp* self, CCommandLineInfo* pCmdInfo);
+    internal static partial void AppParseCommandLine(CWinApp* self, CCommandLineInfo* pCmdInfo);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -646,17 +646,17 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern CCommandLineInfo* CommandLineInfoConstruct(CCommandLineInfo* self);
+    internal static partial CCommandLineInfo* CommandLineInfoConstruct(CCommandLineInfo* self);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void AppAddDocTemplate(CWinApp* self, CDocTemplate* pTemplate);
+    internal static partial void AppAddDocTemplate(CWinApp* self, CDocTemplate* pTemplate);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern CSingleDocTemplate* SingleDocTemplateConstruct(CSingleDocTemplate* self, uint nIDResource, CRuntimeClass* pDocClass, CRuntimeClass* pFrameClass, CRuntimeClass* pViewClass);
+    internal static partial CSingleDocTemplate* SingleDocTemplateConstruct(CSingleDocTemplate* self, uint nIDResource, CRuntimeClass* pDocClass, CRuntimeClass* pFrameClass, CRuntimeClass* pViewClass);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -711,12 +711,12 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern af* StringConstruct(af* self, char* lpsz);
+    internal static partial af* StringConstruct(af* self, char* lpsz);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int GetPowerOffIni();
+    internal static partial int GetPowerOffIni();
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -751,12 +751,12 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern af* GetPathIni(af* result);
+    internal static partial af* GetPathIni(af* result);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void SetIniFile();
+    internal static partial void SetIniFile();
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -766,12 +766,12 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void AppDestruct(CWinApp* self);
+    internal static partial void AppDestruct(CWinApp* self);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern CWinApp* AppConstruct(CWinApp* self, char* lpszAppName);
+    internal static partial CWinApp* AppConstruct(CWinApp* self, char* lpszAppName);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -781,7 +781,7 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int DocumentOnNewDocument(CDocument* self);
+    internal static partial int DocumentOnNewDocument(CDocument* self);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -791,12 +791,12 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern CDocument* DocumentConstruct(CDocument* self);
+    internal static partial CDocument* DocumentConstruct(CDocument* self);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern CRuntimeClass* DocumentGetThisClass();
+    internal static partial CRuntimeClass* DocumentGetThisClass();
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -847,7 +847,7 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void SetGuideKinouIni(int value);
+    internal static partial void SetGuideKinouIni(int value);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -887,7 +887,7 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int InvalidateRect(HWND__* hWnd, tagRECT* lpRect, int bErase);
+    internal static partial int InvalidateRect(HWND__* hWnd, tagRECT* lpRect, int bErase);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -897,17 +897,17 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int ReleaseDC(HWND__* hWnd, HDC__* hDC);
+    internal static partial int ReleaseDC(HWND__* hWnd, HDC__* hDC);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern CDC* DCFromHandle(HDC__* hDC);
+    internal static partial CDC* DCFromHandle(HDC__* hDC);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern HDC__* GetDC(HWND__* hWnd);
+    internal static partial HDC__* GetDC(HWND__* hWnd);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -917,7 +917,7 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int GetGuideKinouIni();
+    internal static partial int GetGuideKinouIni();
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -927,7 +927,7 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int DrawBitmapFile(HDC__* hDC, tagRECT* ClientRect, af* fileName, uint mode);
+    internal static partial int DrawBitmapFile(HDC__* hDC, tagRECT* ClientRect, af* fileName, uint mode);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -952,17 +952,17 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int GetAnimeDispIni();
+    internal static partial int GetAnimeDispIni();
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void GetAnimeInfoIni(int* left, int* top, int* width, int* height, int* steps, int* interval, int* frames);
+    internal static partial void GetAnimeInfoIni(int* left, int* top, int* width, int* height, int* steps, int* interval, int* frames);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int ViewOnCreate(CView* self, tagCREATESTRUCTW* lpCreateStruct);
+    internal static partial int ViewOnCreate(CView* self, tagCREATESTRUCTW* lpCreateStruct);
 
     [@MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [@SuppressUnmanagedCodeSecurity]
@@ -1048,7 +1048,7 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int SimpleStringGetLength(al* self);
+    internal static partial int SimpleStringGetLength(al* self);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1058,7 +1058,7 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern af* GetPaswordIni(af* result, int* index);
+    internal static partial af* GetPaswordIni(af* result, int* index);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1073,37 +1073,37 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int ExitWindowsEx(uint uFlags, uint dwReason);
+    internal static partial int ExitWindowsEx(uint uFlags, uint dwReason);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int AdjustTokenPrivileges(void* TokenHandle, int DisableAllPrivileges, _TOKEN_PRIVILEGES* NewState, uint BufferLength, _TOKEN_PRIVILEGES* PreviousState, uint* ReturnLength);
+    internal static partial int AdjustTokenPrivileges(void* TokenHandle, int DisableAllPrivileges, _TOKEN_PRIVILEGES* NewState, uint BufferLength, _TOKEN_PRIVILEGES* PreviousState, uint* ReturnLength);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int LookupPrivilegeValueW(char* SystemName, char* Name, _LUID* lpLuid);
+    internal static partial int LookupPrivilegeValueW(char* SystemName, char* Name, _LUID* lpLuid);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void* GetCurrentProcess();
+    internal static partial void* GetCurrentProcess();
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int OpenProcessToken(void* ProcessHandle, uint DesiredAccess, void** TokenHandle);
+    internal static partial int OpenProcessToken(void* ProcessHandle, uint DesiredAccess, void** TokenHandle);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern uint WaitForSingleObject(void* Handle, uint Milliseconds);
+    internal static partial uint WaitForSingleObject(void* Handle, uint Milliseconds);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int CloseHandle(void* Handle);
+    internal static partial int CloseHandle(void* Handle);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1113,12 +1113,12 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void Sleep(uint dwMilliseconds);
+    internal static partial void Sleep(uint dwMilliseconds);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int ShellExecuteExW(_SHELLEXECUTEINFOW* pExecInfo);
+    internal static partial int ShellExecuteExW(_SHELLEXECUTEINFOW* pExecInfo);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1128,12 +1128,12 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void SetExecType(int type);
+    internal static partial void SetExecType(int type);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void ViewOnPrepareDC(CView* self, CDC* pDC, CPrintInfo* pInfo);
+    internal static partial void ViewOnPrepareDC(CView* self, CDC* pDC, CPrintInfo* pInfo);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1183,7 +1183,7 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int ViewPreCreateWindow(CView* self, tagCREATESTRUCTW* cs);
+    internal static partial int ViewPreCreateWindow(CView* self, tagCREATESTRUCTW* cs);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1198,12 +1198,12 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern CView* ViewConstruct(CView* self);
+    internal static partial CView* ViewConstruct(CView* self);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern CRuntimeClass* ViewGetThisClass();
+    internal static partial CRuntimeClass* ViewGetThisClass();
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
