@@ -9,7 +9,7 @@ internal static unsafe partial class Module1
     private static AFX_MSGMAP* exOptionMap, passwordMap;
 
     // The base constructor, then the class's table; a null function keeps the base one.
-    private static void DialogConstruct(void* self, uint nIDTemplate, ref VirtualTable* table, void* doDataExchange, void* onInitDialog, void* onOK, void* getMessageMap)
+    private static void DerivedDialogConstruct(void* self, uint nIDTemplate, ref VirtualTable* table, void* doDataExchange, void* onInitDialog, void* onOK, void* getMessageMap)
     {
         Module1.DialogConstruct((CDialog*)self, nIDTemplate, null);
         VirtualTable* own = Module1.DeriveTable(self, ref table);
@@ -35,7 +35,7 @@ internal static unsafe partial class Module1
 
     internal static CPassword* PasswordConstruct(CPassword* self)
     {
-        Module1.DialogConstruct(self, 129u, ref passwordTable, (delegate*<CPassword*, CDataExchange*, void>)&PasswordDoDataExchange, (delegate*<CPassword*, int>)&PasswordOnInitDialog, (delegate*<CPassword*, void>)&PasswordOnOK, (delegate*<CPassword*, AFX_MSGMAP*>)&PasswordGetMessageMap);
+        Module1.DerivedDialogConstruct(self, 129u, ref passwordTable, (delegate*<CPassword*, CDataExchange*, void>)&PasswordDoDataExchange, (delegate*<CPassword*, int>)&PasswordOnInitDialog, (delegate*<CPassword*, void>)&PasswordOnOK, (delegate*<CPassword*, AFX_MSGMAP*>)&PasswordGetMessageMap);
         Module1.PasswordMembersConstruct(self);
         return self;
     }
@@ -47,7 +47,7 @@ internal static unsafe partial class Module1
 
     internal static CKakuninPassword* KakuninPasswordConstruct(CKakuninPassword* self)
     {
-        Module1.DialogConstruct(self, 130u, ref kakuninPasswordTable, (delegate*<CKakuninPassword*, CDataExchange*, void>)&KakuninPasswordDoDataExchange, (delegate*<CKakuninPassword*, int>)&KakuninPasswordOnInitDialog, null, null);
+        Module1.DerivedDialogConstruct(self, 130u, ref kakuninPasswordTable, (delegate*<CKakuninPassword*, CDataExchange*, void>)&KakuninPasswordDoDataExchange, (delegate*<CKakuninPassword*, int>)&KakuninPasswordOnInitDialog, null, null);
         Module1.PasswordMembersConstruct(self);
         return self;
     }
@@ -59,7 +59,7 @@ internal static unsafe partial class Module1
 
     internal static CChgPassword* ChgPasswordConstruct(CChgPassword* self)
     {
-        Module1.DialogConstruct(self, 131u, ref chgPasswordTable, (delegate*<CChgPassword*, CDataExchange*, void>)&ChangePasswordDoDataExchange, (delegate*<CChgPassword*, int>)&ChangePasswordOnInitDialog, null, null);
+        Module1.DerivedDialogConstruct(self, 131u, ref chgPasswordTable, (delegate*<CChgPassword*, CDataExchange*, void>)&ChangePasswordDoDataExchange, (delegate*<CChgPassword*, int>)&ChangePasswordOnInitDialog, null, null);
         Module1.PasswordMembersConstruct(self);
         return self;
     }
@@ -71,33 +71,33 @@ internal static unsafe partial class Module1
 
     internal static CExOption* ExOptionConstruct(CExOption* self)
     {
-        Module1.DialogConstruct(self, 132u, ref exOptionTable, (delegate*<CExOption*, CDataExchange*, void>)&ExOptionDoDataExchange, (delegate*<CExOption*, int>)&ExOptionOnInitDialog, null, (delegate*<CExOption*, AFX_MSGMAP*>)&ExOptionGetMessageMap);
+        Module1.DerivedDialogConstruct(self, 132u, ref exOptionTable, (delegate*<CExOption*, CDataExchange*, void>)&ExOptionDoDataExchange, (delegate*<CExOption*, int>)&ExOptionOnInitDialog, null, (delegate*<CExOption*, AFX_MSGMAP*>)&ExOptionGetMessageMap);
         *(int*)((nint)self + 168) = 0;
         return self;
     }
 
     internal static CShutDownMsg* ShutDownMsgConstruct(CShutDownMsg* self)
     {
-        Module1.DialogConstruct(self, 133u, ref shutDownMsgTable, (delegate*<CShutDownMsg*, CDataExchange*, void>)&ShutDownMsgDoDataExchange, null, (delegate*<CShutDownMsg*, void>)&ShutDownMsgOnOK, null);
+        Module1.DerivedDialogConstruct(self, 133u, ref shutDownMsgTable, (delegate*<CShutDownMsg*, CDataExchange*, void>)&ShutDownMsgDoDataExchange, null, (delegate*<CShutDownMsg*, void>)&ShutDownMsgOnOK, null);
         *(int*)((nint)self + 168) = 0;
         return self;
     }
 
     internal static CEndDlg* EndDlgConstruct(CEndDlg* self)
     {
-        Module1.DialogConstruct(self, 134u, ref endDlgTable, (delegate*<CEndDlg*, CDataExchange*, void>)&EndDlgDoDataExchange, null, null, null);
+        Module1.DerivedDialogConstruct(self, 134u, ref endDlgTable, (delegate*<CEndDlg*, CDataExchange*, void>)&EndDlgDoDataExchange, null, null, null);
         return self;
     }
 
     internal static CKaijyoCode* KaijyoCodeConstruct(CKaijyoCode* self)
     {
-        Module1.DialogConstruct(self, 135u, ref kaijyoCodeTable, (delegate*<CKaijyoCode*, CDataExchange*, void>)&KaijyoCodeDoDataExchange, (delegate*<CKaijyoCode*, int>)&KaijyoCodeOnInitDialog, null, null);
+        Module1.DerivedDialogConstruct(self, 135u, ref kaijyoCodeTable, (delegate*<CKaijyoCode*, CDataExchange*, void>)&KaijyoCodeDoDataExchange, (delegate*<CKaijyoCode*, int>)&KaijyoCodeOnInitDialog, null, null);
         return self;
     }
 
     internal static CKeyUnloc* KeyUnlocConstruct(CKeyUnloc* self)
     {
-        Module1.DialogConstruct(self, 136u, ref keyUnlocTable, (delegate*<CKeyUnloc*, CDataExchange*, void>)&KeyUnlocDoDataExchange, null, null, null);
+        Module1.DerivedDialogConstruct(self, 136u, ref keyUnlocTable, (delegate*<CKeyUnloc*, CDataExchange*, void>)&KeyUnlocDoDataExchange, null, null, null);
         return self;
     }
 
@@ -108,7 +108,7 @@ internal static unsafe partial class Module1
 
     internal static CAboutDlg* AboutDlgConstruct(CAboutDlg* self)
     {
-        Module1.DialogConstruct(self, 100u, ref aboutDlgTable, (delegate*<CAboutDlg*, CDataExchange*, void>)&AboutDlgDoDataExchange, null, null, null);
+        Module1.DerivedDialogConstruct(self, 100u, ref aboutDlgTable, (delegate*<CAboutDlg*, CDataExchange*, void>)&AboutDlgDoDataExchange, null, null, null);
         return self;
     }
 

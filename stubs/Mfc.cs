@@ -123,7 +123,6 @@ internal static unsafe partial class Module1
     internal static partial CSingleDocTemplate* SingleDocTemplateConstruct(CSingleDocTemplate* self, uint nIDResource, CRuntimeClass* pDocClass, CRuntimeClass* pFrameClass, CRuntimeClass* pViewClass)
     {
         CDocTemplate* docTemplate = (CDocTemplate*)self;
-        docTemplate->m_nIDResource = nIDResource;
         docTemplate->m_pDocClass = pDocClass;
         docTemplate->m_pFrameClass = pFrameClass;
         docTemplate->m_pViewClass = pViewClass;

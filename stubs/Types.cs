@@ -63,14 +63,12 @@ internal struct CDocument
 
 internal unsafe struct CDocTemplate
 {
-    public void* m_pVirtualTable;
-    public uint m_nIDResource;
     public CRuntimeClass* m_pDocClass;
     public CRuntimeClass* m_pFrameClass;
     public CRuntimeClass* m_pViewClass;
 }
 
-[StructLayout(LayoutKind.Sequential, Size = 40)] internal struct CSingleDocTemplate { }
+[StructLayout(LayoutKind.Sequential, Size = 24)] internal struct CSingleDocTemplate { }
 
 internal struct CCommandLineInfo
 {

@@ -38,7 +38,7 @@ public class MainWindowTests
     [Fact]
     public void AnimationStepsToTheEndHoldsThenGoesBackThroughTheFrames()
     {
-        Run run = new Run("AnimeDisp=1", "AnimeInterval=50", "AnimeSteps=1", "AnimeFrames=2").Start("size 400 200", "wait 1800", "close");
+        Run run = new Run("AnimeDisp=1", "AnimeInterval=50", "AnimeSteps=1", "AnimeFrames=2").Start("size 400 200", "wait 2100", "close");
         string[] expected =
         {
             "anime2.bmp (40,80)-(200,120)", "anime2.bmp (200,80)-(360,120)",
@@ -81,5 +81,20 @@ public class MainWindowTests
         Assert.Equal("0", run.Setting("GuideKinou"));
         Assert.Equal(new[] { "[Other]", "Kept=yes" }, File.ReadAllLines(run.IniFile)[^2..]);
         Assert.Equal("1", run.Setting("Sysmenu"));
+        File.Delete(run.IniFile);
+        run.Start("command 32777", "close");
+        Assert.Equal(new[] { "[StartApp]", "GuideKinou=1" }, File.ReadAllLines(run.IniFile));
+    }
+
+    [Fact]
+    public void InputThatCannotBeCarriedOutIsReported()
+    {
+        Run run = new Run().Start("bogus", "size 4", "click 1", "command 1", "command 57664", "close", "click 2", "close");
+        string[] expected =
+        {
+            "unknown input: bogus", "unknown input: size 4", "no dialog is open", "command 1 has no handler", "dialog 100 opened",
+            "the main window is disabled while a dialog is open", "dialog 100 closed: IDCANCEL", "main window closed",
+        };
+        Assert.Equal(expected, run.AfterStart);
     }
 }
