@@ -1780,17 +1780,6 @@ internal static unsafe partial class Module1
             int position;
             CDC* dc;
             int direction;
-            // Frame counter at +148 cycles 1,2,3,4,1,...; a value of 4 wraps to 1, so any other
-            // starting value just counts up until it reaches 4.
-            int frame = *(int*)((nint)self + 148);
-            if (frame == 4)
-            {
-                *(int*)((nint)self + 148) = 1;
-            }
-            else
-            {
-                *(int*)((nint)self + 148) = frame + 1;
-            }
             // The DC comes from GetDC on the view's window handle at +32 and must be released with
             // ReleaseDC on the same handle before the tick ends, or one DC leaks per timer tick.
             dc = Module1.DCFromHandle(Module1.GetDC((HWND__*)*(int*)((nint)self + 32)));
@@ -1827,6 +1816,17 @@ internal static unsafe partial class Module1
             else
             {
                 *(int*)((nint)self + 152) = position - 1;
+            }
+            // Frame counter at +148 cycles 1,2,3,4,1,...; a value of 4 wraps to 1, so any other
+            // starting value just counts up until it reaches 4.
+            int frame = *(int*)((nint)self + 148);
+            if (frame == 4)
+            {
+                *(int*)((nint)self + 148) = 1;
+            }
+            else
+            {
+                *(int*)((nint)self + 148) = frame + 1;
             }
             Module1.abm(self, *(int*)((nint)dc + 4));
             Module1.ReleaseDC((HWND__*)*(int*)((nint)self + 32), (HDC__*)*(int*)((nint)dc + 4));

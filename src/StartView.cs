@@ -128,7 +128,8 @@ internal static unsafe partial class Module1
         info.fMask = 64u;
         info.lpFile = path.m_pszData;
         info.nShow = 1;
-        if (Module1.ShellExecuteExW(&info) != 0)
+        int started = Module1.ShellExecuteExW(&info);
+        if (started != 0)
         {
             CWnd* frame = (CWnd*)Module1.WndGetParentFrame((CWnd*)self);
             Module1.WndShowWindow(frame, 0);
@@ -137,7 +138,7 @@ internal static unsafe partial class Module1
             Module1.WndShowWindow(frame, 5);
         }
         Module1.StringDestruct(&path);
-        if (Module1.GetPowerOffIni() == 1)
+        if (started != 0 && Module1.GetPowerOffIni() == 1)
         {
             CShutDownMsg message;
             Module1.ShutDownMsgConstruct(&message);

@@ -30,9 +30,9 @@ public class LaunchTests
     }
 
     [Fact]
-    public void AProgramThatCannotStartLeavesTheWindowShown()
+    public void AProgramThatCannotStartLeavesTheWindowShownAndOffersNoShutDown()
     {
-        Run run = new Run("Path=./missing").Start("command 32771", "close");
+        Run run = new Run("Path=./missing", "PowerOff=1").Start("command 32771", "close");
         Assert.StartsWith("cannot start ./missing: ", run.AfterStart[0]);
         Assert.Equal(new[] { "main window closed" }, run.AfterStart[1..]);
         Assert.Equal(0, run.ExitCode);

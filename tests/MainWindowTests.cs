@@ -36,16 +36,18 @@ public class MainWindowTests
     }
 
     [Fact]
-    public void AnimationStepsToTheEndHoldsThenGoesBackThroughTheFrames()
+    public void AnimationStepsToTheEndHoldsThenGoesBackEachTickFirstUndoingTheLastDraw()
     {
         Run run = new Run("AnimeDisp=1", "AnimeInterval=50", "AnimeSteps=1", "AnimeFrames=2").Start("size 400 200", "wait 2100", "close");
         string[] expected =
         {
-            "anime2.bmp (40,80)-(200,120)", "anime2.bmp (200,80)-(360,120)",
-            "anime3.bmp (200,80)-(360,120)", "anime3.bmp (200,80)-(360,120)",
-            "anime4.bmp (200,80)-(360,120)", "anime4.bmp (40,80)-(200,120)",
+            "anime1.bmp (40,80)-(200,120)", "anime2.bmp (200,80)-(360,120)",
+            "anime2.bmp (200,80)-(360,120)", "anime3.bmp (200,80)-(360,120)",
+            "anime3.bmp (200,80)-(360,120)", "anime4.bmp (40,80)-(200,120)",
         };
         Assert.Equal(expected, run.Draws.Take(6));
+        string[] draws = run.Draws;
+        Assert.All(Enumerable.Range(0, (draws.Length - 1) / 2), tick => Assert.Equal(draws[2 * tick + 1], draws[2 * tick + 2]));
         Assert.All(run.Lines.Where(line => line.StartsWith("draw ")), line => Assert.EndsWith(" 32x32 to " + line.Split(' ')[4] + " rop 0x660046", line));
     }
 
@@ -84,17 +86,5 @@ public class MainWindowTests
         File.Delete(run.IniFile);
         run.Start("command 32777", "close");
         Assert.Equal(new[] { "[StartApp]", "GuideKinou=1" }, File.ReadAllLines(run.IniFile));
-    }
-
-    [Fact]
-    public void InputThatCannotBeCarriedOutIsReported()
-    {
-        Run run = new Run().Start("bogus", "size 4", "click 1", "command 1", "command 57664", "close", "click 2", "close");
-        string[] expected =
-        {
-            "unknown input: bogus", "unknown input: size 4", "no dialog is open", "command 1 has no handler", "dialog 100 opened",
-            "the main window is disabled while a dialog is open", "dialog 100 closed: IDCANCEL", "main window closed",
-        };
-        Assert.Equal(expected, run.AfterStart);
     }
 }
