@@ -368,14 +368,14 @@ internal static unsafe partial class Module1
     }
 
     // A timer fires while the program waits for input, or during 'wait'. Like Windows, the stand-in
-    // does not let it fire more often than every 10 ms.
+    // keeps its interval between 10 ms and USER_TIMER_MAXIMUM (0x7FFFFFFF ms).
     internal static uint SetTimer(int hWnd, int nIDEvent, uint uElapse, int lpTimerFunc)
     {
         if (!host.Windows.ContainsKey(hWnd))
         {
             return 0;
         }
-        uElapse = Math.Max(uElapse, 10u);
+        uElapse = Math.Clamp(uElapse, 10u, 0x7FFFFFFFu);
         host.Timers[(hWnd, nIDEvent)] = (uElapse, Environment.TickCount64 + uElapse);
         return (uint)nIDEvent;
     }

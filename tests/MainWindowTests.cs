@@ -15,6 +15,8 @@ public class MainWindowTests
             Assert.Equal(Run.Started.Append("main window closed"), run.Lines);
             Assert.Equal(0, run.ExitCode);
         }
+        Run longest = new Run("AnimeInterval=-1000").Start("close");
+        Assert.Equal(Run.Started.Append("main window closed"), longest.Lines);
     }
 
     [Fact]
