@@ -112,13 +112,13 @@ internal static unsafe partial class Module1
         return self;
     }
 
-    internal static AFX_MSGMAP* ut()
+    internal static AFX_MSGMAP* ExOptionGetThisMessageMap()
     {
         return Module1.MessageMap(ref exOptionMap,
             new AFX_MSGMAP_ENTRY(273u, 0u, 1001u, 1, (delegate*<CExOption*, void>)&ExOptionToggle));
     }
 
-    internal static AFX_MSGMAP* xe()
+    internal static AFX_MSGMAP* PasswordGetThisMessageMap()
     {
         return Module1.MessageMap(ref passwordMap);
     }

@@ -10,7 +10,7 @@ internal static unsafe partial class Module1
         return Module1.RuntimeClass(ref mainFrameClass, "CMainFrame", &MainFrameCreateObject, &MainFrameGetBaseClass);
     }
 
-    internal static CMainFrame* vz(CMainFrame* self)
+    internal static CMainFrame* MainFrameConstruct(CMainFrame* self)
     {
         Module1.FrameConstruct((CFrameWnd*)self);
         VirtualTable* table = Module1.DeriveTable(self, ref mainFrameTable);
@@ -19,7 +19,7 @@ internal static unsafe partial class Module1
         return self;
     }
 
-    internal static AFX_MSGMAP* vy()
+    internal static AFX_MSGMAP* MainFrameGetThisMessageMap()
     {
         return Module1.MessageMap(ref mainFrameMap,
             new AFX_MSGMAP_ENTRY(163u, 0u, 0u, 5, (delegate*<CMainFrame*, uint, CPoint, void>)&MainFrameOnNcLButtonDblClk),

@@ -1303,7 +1303,7 @@ internal static unsafe partial class Module1
 
     internal static unsafe AFX_MSGMAP* ExOptionGetMessageMap(CExOption* self)
     {
-        return ut();
+        return ExOptionGetThisMessageMap();
     }
 
     /// <summary>
@@ -1405,7 +1405,7 @@ internal static unsafe partial class Module1
         CMainFrame* frame;
         try
         {
-            frame = memory != null ? Module1.vz(memory) : null;
+            frame = memory != null ? Module1.MainFrameConstruct(memory) : null;
             constructed = true;
         }
         finally
@@ -1425,7 +1425,7 @@ internal static unsafe partial class Module1
 
     internal static unsafe AFX_MSGMAP* MainFrameGetMessageMap(CMainFrame* self)
     {
-        return vy();
+        return MainFrameGetThisMessageMap();
     }
 
     /// <summary>
@@ -1508,7 +1508,7 @@ internal static unsafe partial class Module1
 
     internal static unsafe AFX_MSGMAP* PasswordGetMessageMap(CPassword* self)
     {
-        return xe();
+        return PasswordGetThisMessageMap();
     }
 
     /// <summary>
@@ -1561,7 +1561,7 @@ internal static unsafe partial class Module1
 
     internal static unsafe AFX_MSGMAP* StartAppGetMessageMap(CStartApp* self)
     {
-        return xq();
+        return StartAppGetThisMessageMap();
     }
 
     internal static unsafe void StartAppDestruct(CStartApp* self)
@@ -1702,7 +1702,7 @@ internal static unsafe partial class Module1
 
     internal static unsafe AFX_MSGMAP* StartViewGetMessageMap(CStartView* self)
     {
-        return zy();
+        return StartViewGetThisMessageMap();
     }
 
     internal static unsafe int StartViewPreCreateWindow(CStartView* self, tagCREATESTRUCTW* cs)

@@ -38,7 +38,7 @@ internal static unsafe partial class Module1
         return Module1.AppProcessShellCommand((CWinApp*)self, &cmdInfo) != 0 ? 1 : 0;
     }
 
-    internal static AFX_MSGMAP* xq()
+    internal static AFX_MSGMAP* StartAppGetThisMessageMap()
     {
         return Module1.MessageMap(ref startAppMap,
             new AFX_MSGMAP_ENTRY(273u, 0u, 57664u, 1, (delegate*<CStartApp*, void>)&StartAppOnAppAbout));

@@ -29,7 +29,7 @@ internal static unsafe partial class Module1
         return self;
     }
 
-    internal static AFX_MSGMAP* zy()
+    internal static AFX_MSGMAP* StartViewGetThisMessageMap()
     {
         return Module1.MessageMap(ref startViewMap,
             new AFX_MSGMAP_ENTRY(1u, 0u, 0u, 2, (delegate*<CStartView*, tagCREATESTRUCTW*, int>)&StartViewOnCreate),
