@@ -57,14 +57,14 @@ internal static unsafe partial class Module1
         Module1.PasswordDialogDestruct(self);
     }
 
-    internal static CChgPassword* ChgPasswordConstruct(CChgPassword* self)
+    internal static CChgPassword* ChangePasswordConstruct(CChgPassword* self)
     {
         Module1.DerivedDialogConstruct(self, 131u, ref chgPasswordTable, (delegate*<CChgPassword*, CDataExchange*, void>)&ChangePasswordDoDataExchange, (delegate*<CChgPassword*, int>)&ChangePasswordOnInitDialog, null, null);
         Module1.PasswordMembersConstruct(self);
         return self;
     }
 
-    internal static void ChgPasswordDestruct(CChgPassword* self)
+    internal static void ChangePasswordDestruct(CChgPassword* self)
     {
         Module1.PasswordDialogDestruct(self);
     }
@@ -127,7 +127,7 @@ internal static unsafe partial class Module1
     /// 1 when the text entered equals the stored password; else the edit box is emptied and gets
     /// the focus again, and the result is 0.
     /// </summary>
-    internal static int xh(CPassword* self)
+    internal static int PasswordCheck(CPassword* self)
     {
         af stored;
         Module1.WndUpdateData((CWnd*)self, 1);

@@ -1512,12 +1512,12 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>
-    /// The dialog closes only when xh returns 1; any other result keeps it open so the user can
-    /// enter the password again.
+    /// The dialog closes only when PasswordCheck returns 1; any other result keeps it open so the
+    /// user can enter the password again.
     /// </summary>
     internal static unsafe void PasswordOnOK(CPassword* self)
     {
-        if (Module1.xh(self) == 1)
+        if (Module1.PasswordCheck(self) == 1)
         {
             Module1.DialogOnOK((CDialog*)self);
         }
@@ -1725,36 +1725,36 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>
-    /// Each command records its execution type first and then calls aam, so aam sees the type that
-    /// was just chosen.
+    /// Each command records its execution type first and then calls StartViewRunProgram, so it sees
+    /// the type that was just chosen.
     /// </summary>
     internal static unsafe void StartViewOnExecType2(CStartView* self)
     {
         Module1.SetExecType(2);
-        Module1.aam(self);
+        Module1.StartViewRunProgram(self);
     }
 
     internal static unsafe void StartViewOnExecType8(CStartView* self)
     {
         Module1.SetExecType(8);
-        Module1.aam(self);
+        Module1.StartViewRunProgram(self);
     }
 
     internal static unsafe void StartViewOnExecType9(CStartView* self)
     {
         Module1.SetExecType(9);
-        Module1.aam(self);
+        Module1.StartViewRunProgram(self);
     }
 
     internal static unsafe void StartViewOnExecType1(CStartView* self)
     {
         Module1.SetExecType(1);
-        Module1.aam(self);
+        Module1.StartViewRunProgram(self);
     }
 
-    internal static unsafe void StartViewOnCommandForward(CStartView* self)
+    internal static unsafe void StartViewOnChangePassword(CStartView* self)
     {
-        Module1.abe(self);
+        Module1.StartViewChangePassword(self);
     }
 
     internal static unsafe void StartViewOnNoOp1(CStartView* self)
@@ -1783,10 +1783,10 @@ internal static unsafe partial class Module1
             // The DC comes from GetDC on the view's window handle at +32 and must be released with
             // ReleaseDC on the same handle before the tick ends, or one DC leaks per timer tick.
             dc = Module1.DCFromHandle(Module1.GetDC((HWND__*)*(int*)((nint)self + 32)));
-            // abm is called twice per tick with the same DC handle, before and after the position
-            // changes, so the first call is expected to undo what the previous tick drew at the
-            // old position.
-            Module1.abm(self, *(int*)((nint)dc + 4));
+            // StartViewDrawFrame is called twice per tick with the same DC handle, before and after
+            // the position changes, so the first call is expected to undo what the previous tick
+            // drew at the old position.
+            Module1.StartViewDrawFrame(self, *(int*)((nint)dc + 4));
             // Direction at +176 is 1 for moving forward and 2 for moving back; the old value is
             // kept so a reversal can be detected after the end checks below.
             int previousDirection = *(int*)((nint)self + 176);
@@ -1828,7 +1828,7 @@ internal static unsafe partial class Module1
             {
                 *(int*)((nint)self + 148) = frame + 1;
             }
-            Module1.abm(self, *(int*)((nint)dc + 4));
+            Module1.StartViewDrawFrame(self, *(int*)((nint)dc + 4));
             Module1.ReleaseDC((HWND__*)*(int*)((nint)self + 32), (HDC__*)*(int*)((nint)dc + 4));
         }
         // Timer id 1 is re-armed with the interval stored at +200 milliseconds.

@@ -1,7 +1,7 @@
 using ATL;
 
 // The view: its runtime class, constructor, table, message map, creation, drawing, the launch of
-// the configured program (aam), the password change (abe) and the dialogs' openers.
+// the configured program, the password change and the dialogs' openers.
 internal static unsafe partial class Module1
 {
     private static VirtualTable* startViewTable;
@@ -41,7 +41,7 @@ internal static unsafe partial class Module1
             new AFX_MSGMAP_ENTRY(273u, 0u, 32772u, 1, (delegate*<CStartView*, void>)&StartViewOnExecType2),
             new AFX_MSGMAP_ENTRY(273u, 0u, 32773u, 1, (delegate*<CStartView*, void>)&StartViewOnExecType8),
             new AFX_MSGMAP_ENTRY(273u, 0u, 32774u, 1, (delegate*<CStartView*, void>)&StartViewOnExecType9),
-            new AFX_MSGMAP_ENTRY(273u, 0u, 32775u, 1, (delegate*<CStartView*, void>)&StartViewOnCommandForward),
+            new AFX_MSGMAP_ENTRY(273u, 0u, 32775u, 1, (delegate*<CStartView*, void>)&StartViewOnChangePassword),
             new AFX_MSGMAP_ENTRY(273u, 0u, 32776u, 1, (delegate*<CStartView*, void>)&StartViewToggleAnimation),
             new AFX_MSGMAP_ENTRY(273u, 0u, 32777u, 1, (delegate*<CStartView*, void>)&StartViewToggleGuide),
             new AFX_MSGMAP_ENTRY(273u, 0u, 32778u, 1, (delegate*<CStartView*, void>)&StartViewOnExOption),
@@ -72,7 +72,7 @@ internal static unsafe partial class Module1
     /// Draws anime&lt;frame&gt;.bmp from the bitmap folder in XOR mode (SRCINVERT), one step wide,
     /// at the current position.
     /// </summary>
-    internal static void abm(CStartView* self, int hdc)
+    internal static void StartViewDrawFrame(CStartView* self, int hdc)
     {
         af folder;
         af fileName;
@@ -104,7 +104,7 @@ internal static unsafe partial class Module1
     /// Starts the program named in the settings, behind the start password when one is stored. The
     /// main window is hidden while the program runs; afterwards the shut-down may be offered.
     /// </summary>
-    internal static void aam(CStartView* self)
+    internal static void StartViewRunProgram(CStartView* self)
     {
         af password;
         Module1.GetStartPassword(&password);
@@ -173,7 +173,7 @@ internal static unsafe partial class Module1
     /// <summary>
     /// Changes the password: a stored one must be confirmed first; the new one is stored on OK.
     /// </summary>
-    internal static void abe(CStartView* self)
+    internal static void StartViewChangePassword(CStartView* self)
     {
         af stored;
         Module1.GetStartPassword(&stored);
@@ -189,12 +189,12 @@ internal static unsafe partial class Module1
         if (allowed == 1)
         {
             CChgPassword change;
-            Module1.ChgPasswordConstruct(&change);
+            Module1.ChangePasswordConstruct(&change);
             if (Module1.DialogDoModal((CDialog*)&change) == 1)
             {
                 Module1.SetPaswordIni(1, (af*)((nint)(&change) + 296));
             }
-            Module1.ChgPasswordDestruct(&change);
+            Module1.ChangePasswordDestruct(&change);
         }
     }
 
