@@ -23,12 +23,12 @@ internal static unsafe partial class Module1
     private static void PasswordMembersConstruct(void* self)
     {
         Module1.WndConstruct((CWnd*)((nint)self + 168));
-        Module1.StringConstruct((af*)((nint)self + 296));
+        Module1.StringConstruct((CStringT*)((nint)self + 296));
     }
 
     private static void PasswordDialogDestruct(void* self)
     {
-        Module1.StringDestruct((af*)((nint)self + 296));
+        Module1.StringDestruct((CStringT*)((nint)self + 296));
         Module1.EditDestruct((CEdit*)((nint)self + 168));
         Module1.DialogDestruct((CDialog*)self);
     }
@@ -129,10 +129,10 @@ internal static unsafe partial class Module1
     /// </summary>
     internal static int PasswordCheck(CPassword* self)
     {
-        af stored;
+        CStringT stored;
         Module1.WndUpdateData((CWnd*)self, 1);
         Module1.GetStartPassword(&stored);
-        int result = Module1.StringCompare((af*)((nint)self + 296), stored.m_pszData) == 0 ? 1 : 0;
+        int result = Module1.StringCompare((CStringT*)((nint)self + 296), stored.m_pszData) == 0 ? 1 : 0;
         Module1.StringDestruct(&stored);
         if (result == 0)
         {

@@ -9,7 +9,7 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int StringFind(af* self, [MarshalAs(UnmanagedType.U2)] char ch, int start);
+    internal static extern int StringFind(CStringT* self, [MarshalAs(UnmanagedType.U2)] char ch, int start);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -49,7 +49,7 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static partial void DDX_Text(CDataExchange* pDX, int nIDC, af* value);
+    internal static partial void DDX_Text(CDataExchange* pDX, int nIDC, CStringT* value);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -59,17 +59,17 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static partial af* StringAssign(af* self, char* text);
+    internal static partial CStringT* StringAssign(CStringT* self, char* text);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static partial void StringDestruct(af* self);
+    internal static partial void StringDestruct(CStringT* self);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static partial af* StringConstruct(af* self);
+    internal static partial CStringT* StringConstruct(CStringT* self);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -136,12 +136,12 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void SimpleStringReleaseBuffer(al* self, int nNewLength);
+    internal static extern void SimpleStringReleaseBuffer(CSimpleStringT* self, int nNewLength);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern char* SimpleStringGetBuffer(al* self, int nMinBufferLength);
+    internal static extern char* SimpleStringGetBuffer(CSimpleStringT* self, int nMinBufferLength);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -156,7 +156,7 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern char* SimpleStringGetBuffer(al* self);
+    internal static extern char* SimpleStringGetBuffer(CSimpleStringT* self);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -186,7 +186,7 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int WndGetDlgItemText(CWnd* self, int nID, af* rString);
+    internal static extern int WndGetDlgItemText(CWnd* self, int nID, CStringT* rString);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -226,7 +226,7 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern af* GetEdrasIni(af* result, int index);
+    internal static extern CStringT* GetEdrasIni(CStringT* result, int index);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -261,22 +261,22 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern af* GetSystemTitle(af* result);
+    internal static extern CStringT* GetSystemTitle(CStringT* result);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int ProtectCheck_Limit(af* key, int index);
+    internal static extern int ProtectCheck_Limit(CStringT* key, int index);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int ProtectCheck(af* key, int index);
+    internal static extern int ProtectCheck(CStringT* key, int index);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int ProtectCheck_demo(af* key, int index);
+    internal static extern int ProtectCheck_demo(CStringT* key, int index);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -286,12 +286,12 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern af* StringConstruct(af* self, af* source);
+    internal static extern CStringT* StringConstruct(CStringT* self, CStringT* source);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void SetKeyIni(af* key, int index);
+    internal static extern void SetKeyIni(CStringT* key, int index);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -351,42 +351,42 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern af* GetMailDrv(af* result);
+    internal static extern CStringT* GetMailDrv(CStringT* result);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern af* GetLogoDrv(af* result);
+    internal static extern CStringT* GetLogoDrv(CStringT* result);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern af* GetLayoutDrv(af* result);
+    internal static extern CStringT* GetLayoutDrv(CStringT* result);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern af* GetWaveDrv(af* result);
+    internal static extern CStringT* GetWaveDrv(CStringT* result);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern af* GetMstDrv(af* result, int kind, int index);
+    internal static extern CStringT* GetMstDrv(CStringT* result, int kind, int index);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern af* GetWorkDrv(af* result);
+    internal static extern CStringT* GetWorkDrv(CStringT* result);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static partial af* GetBmpDrv(af* result);
+    internal static partial CStringT* GetBmpDrv(CStringT* result);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern af* GetDataDrv(af* result, int index);
+    internal static extern CStringT* GetDataDrv(CStringT* result, int index);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -596,12 +596,12 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static partial int StringCompare(af* self, char* pszSource);
+    internal static partial int StringCompare(CStringT* self, char* pszSource);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static partial void SetPaswordIni(int index, af* password);
+    internal static partial void SetPaswordIni(int index, CStringT* password);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -681,17 +681,17 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern af* StringAssign(af* self, sbyte* lpsz);
+    internal static extern CStringT* StringAssign(CStringT* self, sbyte* lpsz);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern af* StringConstruct(af* self, sbyte* lpsz);
+    internal static extern CStringT* StringConstruct(CStringT* self, sbyte* lpsz);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int GetLakudaLog(af* first, af* second);
+    internal static extern int GetLakudaLog(CStringT* first, CStringT* second);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -711,7 +711,7 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static partial af* StringConstruct(af* self, char* lpsz);
+    internal static partial CStringT* StringConstruct(CStringT* self, char* lpsz);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -746,12 +746,12 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void SetSystemDrv(af* drive);
+    internal static extern void SetSystemDrv(CStringT* drive);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static partial af* GetPathIni(af* result);
+    internal static partial CStringT* GetPathIni(CStringT* result);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -801,43 +801,43 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern af* StringMid(af* self, af* result, int first);
+    internal static extern CStringT* StringMid(CStringT* self, CStringT* result, int first);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int StringFind(af* self, char* lpsz, int nStart);
+    internal static extern int StringFind(CStringT* self, char* lpsz, int nStart);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern af* StringAppend(af* self, char* lpsz);
+    internal static extern CStringT* StringAppend(CStringT* self, char* lpsz);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U2)]
-    internal static extern char SimpleStringGetAt(al* self, int nIndex);
+    internal static extern char SimpleStringGetAt(CSimpleStringT* self, int nIndex);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern IAtlStringMgr* StringGetManager(af* self);
+    internal static extern IAtlStringMgr* StringGetManager(CStringT* self);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern af* StringConstruct(af* self, IAtlStringMgr* pStringMgr);
+    internal static extern CStringT* StringConstruct(CStringT* self, IAtlStringMgr* pStringMgr);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void SimpleStringConcatenate(al* result, char* pFirstStringA, int lenFirstString, char* pSecondStringA, int lenSecondString);
+    internal static extern void SimpleStringConcatenate(CSimpleStringT* result, char* pFirstStringA, int lenFirstString, char* pSecondStringA, int lenSecondString);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern void AfxFormatString1(af* rString, uint nIDS, char* lpsz1);
+    internal static extern void AfxFormatString1(CStringT* rString, uint nIDS, char* lpsz1);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -852,7 +852,7 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int StdioFileReadString(CStdioFile* self, af* rString);
+    internal static extern int StdioFileReadString(CStdioFile* self, CStringT* rString);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -927,7 +927,7 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static partial int DrawBitmapFile(HDC__* hDC, tagRECT* ClientRect, af* fileName, uint mode);
+    internal static partial int DrawBitmapFile(HDC__* hDC, tagRECT* ClientRect, CStringT* fileName, uint mode);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -975,7 +975,7 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern int deletefile(af* folder, af* pattern);
+    internal static extern int deletefile(CStringT* folder, CStringT* pattern);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -990,12 +990,12 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern af* GetSysDrv(af* result);
+    internal static extern CStringT* GetSysDrv(CStringT* result);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern af* GetDate(af* result, af* year, af* month, af* day);
+    internal static extern CStringT* GetDate(CStringT* result, CStringT* year, CStringT* month, CStringT* day);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1028,7 +1028,7 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern af* GetBackupInfoIni(af* result, int* mode, int* interval, int* generations, int* option);
+    internal static extern CStringT* GetBackupInfoIni(CStringT* result, int* mode, int* interval, int* generations, int* option);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.Cdecl)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1048,17 +1048,17 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static partial int SimpleStringGetLength(al* self);
+    internal static partial int SimpleStringGetLength(CSimpleStringT* self);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern af* StringAssign(af* self, af* str2);
+    internal static extern CStringT* StringAssign(CStringT* self, CStringT* str2);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static partial af* GetPaswordIni(af* result, int* index);
+    internal static partial CStringT* GetPaswordIni(CStringT* result, int* index);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.StdCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1148,12 +1148,12 @@ internal static unsafe partial class Module1
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern af* FileFindGetFileName(CFileFind* self, af* rResult);
+    internal static extern CStringT* FileFindGetFileName(CFileFind* self, CStringT* rResult);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
     [@SuppressUnmanagedCodeSecurity]
-    internal static extern af* FileFindGetFilePath(CFileFind* self, af* rResult);
+    internal static extern CStringT* FileFindGetFilePath(CFileFind* self, CStringT* rResult);
 
     [@DllImport("", SetLastError=true, CallingConvention=CallingConvention.ThisCall)]
     [@MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1232,7 +1232,7 @@ internal static unsafe partial class Module1
         // Binds edit control 1000 to the CEdit member at +168 and its text to the string at +296;
         // the same layout is used by the other password dialogs.
         Module1.DDX_Control(pDX, 1000, (CWnd*)((nint)self + 168));
-        Module1.DDX_Text(pDX, 1000, (af*)((nint)self + 296));
+        Module1.DDX_Text(pDX, 1000, (CStringT*)((nint)self + 296));
     }
 
     internal static unsafe int ChangePasswordOnInitDialog(CChgPassword* self)
@@ -1358,7 +1358,7 @@ internal static unsafe partial class Module1
 
     internal static unsafe void StringElementDestruct(ba* self)
     {
-        Module1.StringDestruct((af*)self);
+        Module1.StringDestruct((CStringT*)self);
     }
 
     internal static unsafe void KaijyoCodeDestruct(CKaijyoCode* self)
@@ -1379,7 +1379,7 @@ internal static unsafe partial class Module1
     internal static unsafe void KakuninPasswordDoDataExchange(CKakuninPassword* self, CDataExchange* pDX)
     {
         Module1.DDX_Control(pDX, 1000, (CWnd*)((nint)self + 168));
-        Module1.DDX_Text(pDX, 1000, (af*)((nint)self + 296));
+        Module1.DDX_Text(pDX, 1000, (CStringT*)((nint)self + 296));
     }
 
     internal static unsafe int KakuninPasswordOnInitDialog(CKakuninPassword* self)
@@ -1503,7 +1503,7 @@ internal static unsafe partial class Module1
     internal static unsafe void PasswordDoDataExchange(CPassword* self, CDataExchange* pDX)
     {
         Module1.DDX_Control(pDX, 1000, (CWnd*)((nint)self + 168));
-        Module1.DDX_Text(pDX, 1000, (af*)((nint)self + 296));
+        Module1.DDX_Text(pDX, 1000, (CStringT*)((nint)self + 296));
     }
 
     internal static unsafe AFX_MSGMAP* PasswordGetMessageMap(CPassword* self)

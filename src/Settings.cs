@@ -19,7 +19,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    private static af* GetStringIni(af* result, string key, string defaultValue)
+    private static CStringT* GetStringIni(CStringT* result, string key, string defaultValue)
     {
         char* value = stackalloc char[260];
         fixed (char* section = "StartApp", name = key, fallback = defaultValue)
@@ -31,7 +31,7 @@ internal static unsafe partial class Module1
 
     private static int GetIntIni(string key, int defaultValue)
     {
-        af value;
+        CStringT value;
         Module1.GetStringIni(&value, key, defaultValue.ToString());
         int result = Module1._wtoi(value.m_pszData);
         Module1.StringDestruct(&value);
@@ -90,12 +90,12 @@ internal static unsafe partial class Module1
         Module1.SetIntIni("ExecType", type);
     }
 
-    internal static partial af* GetPaswordIni(af* result, int* index)
+    internal static partial CStringT* GetPaswordIni(CStringT* result, int* index)
     {
         return Module1.GetStringIni(result, "Password" + *index, "");
     }
 
-    internal static partial void SetPaswordIni(int index, af* password)
+    internal static partial void SetPaswordIni(int index, CStringT* password)
     {
         Module1.SetStringIni("Password" + index, password->m_pszData);
     }
@@ -110,7 +110,7 @@ internal static unsafe partial class Module1
         Module1.SetIntIni("ExOption" + index, value);
     }
 
-    internal static partial af* GetPathIni(af* result)
+    internal static partial CStringT* GetPathIni(CStringT* result)
     {
         return Module1.GetStringIni(result, "Path", "");
     }
@@ -120,7 +120,7 @@ internal static unsafe partial class Module1
         return Module1.GetIntIni("PowerOff", 0);
     }
 
-    internal static partial af* GetBmpDrv(af* result)
+    internal static partial CStringT* GetBmpDrv(CStringT* result)
     {
         return Module1.GetStringIni(result, "BmpDrv", "bmp");
     }

@@ -74,8 +74,8 @@ internal static unsafe partial class Module1
     /// </summary>
     internal static void StartViewDrawFrame(CStartView* self, int hdc)
     {
-        af folder;
-        af fileName;
+        CStringT folder;
+        CStringT fileName;
         char* path = stackalloc char[260];
         Module1.GetBmpDrv(&folder);
         fixed (char* name = "anime" + *(int*)((nint)self + 148) + ".bmp")
@@ -94,7 +94,7 @@ internal static unsafe partial class Module1
     }
 
     // The stored password (index 1); empty when none is set.
-    private static af* GetStartPassword(af* result)
+    private static CStringT* GetStartPassword(CStringT* result)
     {
         int index = 1;
         return Module1.GetPaswordIni(result, &index);
@@ -106,10 +106,10 @@ internal static unsafe partial class Module1
     /// </summary>
     internal static void StartViewRunProgram(CStartView* self)
     {
-        af password;
+        CStringT password;
         Module1.GetStartPassword(&password);
         int allowed = 1;
-        if (Module1.SimpleStringGetLength((al*)&password) != 0)
+        if (Module1.SimpleStringGetLength((CSimpleStringT*)&password) != 0)
         {
             CPassword dialog;
             Module1.PasswordConstruct(&dialog);
@@ -121,7 +121,7 @@ internal static unsafe partial class Module1
         {
             return;
         }
-        af path;
+        CStringT path;
         Module1.GetPathIni(&path);
         _SHELLEXECUTEINFOW info = default;
         info.cbSize = (uint)sizeof(_SHELLEXECUTEINFOW);
@@ -175,14 +175,14 @@ internal static unsafe partial class Module1
     /// </summary>
     internal static void StartViewChangePassword(CStartView* self)
     {
-        af stored;
+        CStringT stored;
         Module1.GetStartPassword(&stored);
         int allowed = 1;
-        if (Module1.SimpleStringGetLength((al*)&stored) != 0)
+        if (Module1.SimpleStringGetLength((CSimpleStringT*)&stored) != 0)
         {
             CKakuninPassword confirm;
             Module1.KakuninPasswordConstruct(&confirm);
-            allowed = Module1.DialogDoModal((CDialog*)&confirm) == 1 && Module1.StringCompare((af*)((nint)(&confirm) + 296), stored.m_pszData) == 0 ? 1 : 0;
+            allowed = Module1.DialogDoModal((CDialog*)&confirm) == 1 && Module1.StringCompare((CStringT*)((nint)(&confirm) + 296), stored.m_pszData) == 0 ? 1 : 0;
             Module1.KakuninPasswordDestruct(&confirm);
         }
         Module1.StringDestruct(&stored);
@@ -192,7 +192,7 @@ internal static unsafe partial class Module1
             Module1.ChangePasswordConstruct(&change);
             if (Module1.DialogDoModal((CDialog*)&change) == 1)
             {
-                Module1.SetPaswordIni(1, (af*)((nint)(&change) + 296));
+                Module1.SetPaswordIni(1, (CStringT*)((nint)(&change) + 296));
             }
             Module1.ChangePasswordDestruct(&change);
         }

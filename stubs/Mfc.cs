@@ -410,7 +410,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static partial void DDX_Text(CDataExchange* pDX, int nIDC, af* value)
+    internal static partial void DDX_Text(CDataExchange* pDX, int nIDC, CStringT* value)
     {
         Window control = Control(WindowOf(pDX->m_pDlgWnd), nIDC);
         if (pDX->m_bSaveAndValidate != 0)

@@ -40,19 +40,19 @@ internal static unsafe partial class Module1
         return buffer;
     }
 
-    internal static partial af* StringConstruct(af* self)
+    internal static partial CStringT* StringConstruct(CStringT* self)
     {
         self->m_pszData = NewText("");
         return self;
     }
 
-    internal static partial af* StringConstruct(af* self, char* lpsz)
+    internal static partial CStringT* StringConstruct(CStringT* self, char* lpsz)
     {
         self->m_pszData = NewText(Text(lpsz));
         return self;
     }
 
-    internal static partial af* StringAssign(af* self, char* text)
+    internal static partial CStringT* StringAssign(CStringT* self, char* text)
     {
         char* old = self->m_pszData;
         self->m_pszData = NewText(Text(text));
@@ -60,18 +60,18 @@ internal static unsafe partial class Module1
         return self;
     }
 
-    internal static partial void StringDestruct(af* self)
+    internal static partial void StringDestruct(CStringT* self)
     {
         delete(self->m_pszData);
         self->m_pszData = null;
     }
 
-    internal static partial int StringCompare(af* self, char* pszSource)
+    internal static partial int StringCompare(CStringT* self, char* pszSource)
     {
         return Math.Sign(string.CompareOrdinal(Text(self->m_pszData), Text(pszSource)));
     }
 
-    internal static partial int SimpleStringGetLength(al* self)
+    internal static partial int SimpleStringGetLength(CSimpleStringT* self)
     {
         return Text(self->m_pszData).Length;
     }

@@ -5,12 +5,12 @@ using System.Runtime.InteropServices;
 namespace ATL
 {
     // CStringT and CSimpleStringT: one pointer to a NUL-terminated UTF-16 buffer.
-    internal unsafe struct af
+    internal unsafe struct CStringT
     {
         public char* m_pszData;
     }
 
-    internal unsafe struct al
+    internal unsafe struct CSimpleStringT
     {
         public char* m_pszData;
     }

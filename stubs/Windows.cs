@@ -529,7 +529,7 @@ internal static unsafe partial class Module1
     }
 
     // The renderer's stand-in: it reads the bitmap file's header and prints what it would draw.
-    internal static partial int DrawBitmapFile(HDC__* hDC, tagRECT* ClientRect, ATL.af* fileName, uint mode)
+    internal static partial int DrawBitmapFile(HDC__* hDC, tagRECT* ClientRect, ATL.CStringT* fileName, uint mode)
     {
         string file = Text(fileName->m_pszData);
         byte[] header = new byte[26];
