@@ -115,7 +115,7 @@ internal static unsafe partial class Module1
     internal static AFX_MSGMAP* ExOptionGetThisMessageMap()
     {
         return Module1.MessageMap(ref exOptionMap,
-            new AFX_MSGMAP_ENTRY(273u, 0u, 1001u, 1, (delegate*<CExOption*, void>)&ExOptionToggle));
+            new AFX_MSGMAP_ENTRY(WM_COMMAND, 0u, 1001u, 1, (delegate*<CExOption*, void>)&ExOptionToggle));
     }
 
     internal static AFX_MSGMAP* PasswordGetThisMessageMap()

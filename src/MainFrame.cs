@@ -22,8 +22,8 @@ internal static unsafe partial class Module1
     internal static AFX_MSGMAP* MainFrameGetThisMessageMap()
     {
         return Module1.MessageMap(ref mainFrameMap,
-            new AFX_MSGMAP_ENTRY(163u, 0u, 0u, 5, (delegate*<CMainFrame*, uint, CPoint, void>)&MainFrameOnNcLButtonDblClk),
-            new AFX_MSGMAP_ENTRY(7u, 0u, 0u, 6, (delegate*<CMainFrame*, CWnd*, void>)&MainFrameOnSetFocus),
-            new AFX_MSGMAP_ENTRY(16u, 0u, 0u, 1, (delegate*<CMainFrame*, void>)&MainFrameOnClose));
+            new AFX_MSGMAP_ENTRY(WM_NCLBUTTONDBLCLK, 0u, 0u, 5, (delegate*<CMainFrame*, uint, CPoint, void>)&MainFrameOnNcLButtonDblClk),
+            new AFX_MSGMAP_ENTRY(WM_SETFOCUS, 0u, 0u, 6, (delegate*<CMainFrame*, CWnd*, void>)&MainFrameOnSetFocus),
+            new AFX_MSGMAP_ENTRY(WM_CLOSE, 0u, 0u, 1, (delegate*<CMainFrame*, void>)&MainFrameOnClose));
     }
 }

@@ -41,7 +41,7 @@ internal static unsafe partial class Module1
     internal static AFX_MSGMAP* StartAppGetThisMessageMap()
     {
         return Module1.MessageMap(ref startAppMap,
-            new AFX_MSGMAP_ENTRY(273u, 0u, 57664u, 1, (delegate*<CStartApp*, void>)&StartAppOnAppAbout));
+            new AFX_MSGMAP_ENTRY(WM_COMMAND, 0u, 57664u, 1, (delegate*<CStartApp*, void>)&StartAppOnAppAbout));
     }
 
     internal static void StartAppOnAppAbout(CStartApp* self)

@@ -32,21 +32,21 @@ internal static unsafe partial class Module1
     internal static AFX_MSGMAP* StartViewGetThisMessageMap()
     {
         return Module1.MessageMap(ref startViewMap,
-            new AFX_MSGMAP_ENTRY(1u, 0u, 0u, 2, (delegate*<CStartView*, tagCREATESTRUCTW*, int>)&StartViewOnCreate),
-            new AFX_MSGMAP_ENTRY(275u, 0u, 0u, 3, (delegate*<CStartView*, uint, void>)&StartViewOnTimer),
-            new AFX_MSGMAP_ENTRY(5u, 0u, 0u, 4, (delegate*<CStartView*, uint, int, int, void>)&StartViewOnSize),
-            new AFX_MSGMAP_ENTRY(513u, 0u, 0u, 5, (delegate*<CStartView*, uint, CPoint, void>)&StartViewOnButtonDown),
-            new AFX_MSGMAP_ENTRY(24u, 0u, 0u, 7, (delegate*<CStartView*, int, uint, void>)&StartViewOnShowWindow),
-            new AFX_MSGMAP_ENTRY(273u, 0u, 32771u, 1, (delegate*<CStartView*, void>)&StartViewOnExecType1),
-            new AFX_MSGMAP_ENTRY(273u, 0u, 32772u, 1, (delegate*<CStartView*, void>)&StartViewOnExecType2),
-            new AFX_MSGMAP_ENTRY(273u, 0u, 32773u, 1, (delegate*<CStartView*, void>)&StartViewOnExecType8),
-            new AFX_MSGMAP_ENTRY(273u, 0u, 32774u, 1, (delegate*<CStartView*, void>)&StartViewOnExecType9),
-            new AFX_MSGMAP_ENTRY(273u, 0u, 32775u, 1, (delegate*<CStartView*, void>)&StartViewOnChangePassword),
-            new AFX_MSGMAP_ENTRY(273u, 0u, 32776u, 1, (delegate*<CStartView*, void>)&StartViewToggleAnimation),
-            new AFX_MSGMAP_ENTRY(273u, 0u, 32777u, 1, (delegate*<CStartView*, void>)&StartViewToggleGuide),
-            new AFX_MSGMAP_ENTRY(273u, 0u, 32778u, 1, (delegate*<CStartView*, void>)&StartViewOnExOption),
-            new AFX_MSGMAP_ENTRY(273u, 0u, 32779u, 1, (delegate*<CStartView*, void>)&StartViewOnKaijyoCode),
-            new AFX_MSGMAP_ENTRY(273u, 0u, 32780u, 1, (delegate*<CStartView*, void>)&StartViewOnKeyUnloc));
+            new AFX_MSGMAP_ENTRY(WM_CREATE, 0u, 0u, 2, (delegate*<CStartView*, tagCREATESTRUCTW*, int>)&StartViewOnCreate),
+            new AFX_MSGMAP_ENTRY(WM_TIMER, 0u, 0u, 3, (delegate*<CStartView*, uint, void>)&StartViewOnTimer),
+            new AFX_MSGMAP_ENTRY(WM_SIZE, 0u, 0u, 4, (delegate*<CStartView*, uint, int, int, void>)&StartViewOnSize),
+            new AFX_MSGMAP_ENTRY(WM_LBUTTONDOWN, 0u, 0u, 5, (delegate*<CStartView*, uint, CPoint, void>)&StartViewOnButtonDown),
+            new AFX_MSGMAP_ENTRY(WM_SHOWWINDOW, 0u, 0u, 7, (delegate*<CStartView*, int, uint, void>)&StartViewOnShowWindow),
+            new AFX_MSGMAP_ENTRY(WM_COMMAND, 0u, 32771u, 1, (delegate*<CStartView*, void>)&StartViewOnExecType1),
+            new AFX_MSGMAP_ENTRY(WM_COMMAND, 0u, 32772u, 1, (delegate*<CStartView*, void>)&StartViewOnExecType2),
+            new AFX_MSGMAP_ENTRY(WM_COMMAND, 0u, 32773u, 1, (delegate*<CStartView*, void>)&StartViewOnExecType8),
+            new AFX_MSGMAP_ENTRY(WM_COMMAND, 0u, 32774u, 1, (delegate*<CStartView*, void>)&StartViewOnExecType9),
+            new AFX_MSGMAP_ENTRY(WM_COMMAND, 0u, 32775u, 1, (delegate*<CStartView*, void>)&StartViewOnChangePassword),
+            new AFX_MSGMAP_ENTRY(WM_COMMAND, 0u, 32776u, 1, (delegate*<CStartView*, void>)&StartViewToggleAnimation),
+            new AFX_MSGMAP_ENTRY(WM_COMMAND, 0u, 32777u, 1, (delegate*<CStartView*, void>)&StartViewToggleGuide),
+            new AFX_MSGMAP_ENTRY(WM_COMMAND, 0u, 32778u, 1, (delegate*<CStartView*, void>)&StartViewOnExOption),
+            new AFX_MSGMAP_ENTRY(WM_COMMAND, 0u, 32779u, 1, (delegate*<CStartView*, void>)&StartViewOnKaijyoCode),
+            new AFX_MSGMAP_ENTRY(WM_COMMAND, 0u, 32780u, 1, (delegate*<CStartView*, void>)&StartViewOnKeyUnloc));
     }
 
     /// <summary>
