@@ -1324,7 +1324,6 @@ internal static unsafe partial class Module1
     /// </summary>
     internal static unsafe void ExOptionToggle(CExOption* self)
     {
-        nint option = (nint)self + 168;
         int value;
         if (*(int*)((nint)self + 168) != 1)
         {
@@ -1334,7 +1333,7 @@ internal static unsafe partial class Module1
         {
             value = 0;
         }
-        *(int*)option = value;
+        *(int*)((nint)self + 168) = value;
         Module1.ExOptionUpdateItems(self);
     }
 
@@ -1554,8 +1553,7 @@ internal static unsafe partial class Module1
         {
             value = 0;
         }
-        int isChecked = value;
-        *(int*)((nint)self + 168) = isChecked;
+        *(int*)((nint)self + 168) = value;
         Module1.DialogOnOK((CDialog*)self);
     }
 
